@@ -456,8 +456,8 @@ public class gameplay : MonoBehaviour
 		
 	}
 	/// <summary>
-	/// Runs on a skipped or failed ad. It writes the current vehicle's flag back to 0, which
-	/// relocks a vehicle that was already bought.
+	/// Runs on a skipped or failed ad. It grants and takes nothing: the current vehicle's flag stays
+	/// as stored, and Buy is shown while it is locked, Play once it is bought.
 	/// </summary>
 	public void ifVideoNotWatched()
 	{
@@ -467,55 +467,51 @@ public class gameplay : MonoBehaviour
 		purchasedcar1 = PlayerPrefs.GetInt ("car1");
 		buycar.enabled = false;
 		if(count == 1){
-			PlayerPrefs.SetInt ("car1", 0);
 			purchasedcar1 = PlayerPrefs.GetInt ("car1");
 
 			
 			scorecount = PlayerPrefs.GetInt ("TotalScore");
 			score.text = scorecount.ToString ();
 			
-			buy.gameObject.SetActive(false);
-			play.gameObject.SetActive(true);
+			buy.gameObject.SetActive(purchasedcar1 == 0);
+			play.gameObject.SetActive(purchasedcar1 == 1);
 			
 		}
 		
 		if(count == 2){
-			PlayerPrefs.SetInt ("car2", 0);
 			purchasedcar2 = PlayerPrefs.GetInt ("car2");
 			
 			
 			scorecount = PlayerPrefs.GetInt ("TotalScore");
 			score.text = scorecount.ToString ();
 			
-			buy.gameObject.SetActive(false);
-			play.gameObject.SetActive(true);
+			buy.gameObject.SetActive(purchasedcar2 == 0);
+			play.gameObject.SetActive(purchasedcar2 == 1);
 			
 		}
 		
 		
 		if(count == 3){
-			PlayerPrefs.SetInt ("car3", 0);
 			purchasedcar3 = PlayerPrefs.GetInt ("car3");
 			
 			
 			scorecount = PlayerPrefs.GetInt ("TotalScore");
 			score.text = scorecount.ToString ();
 			
-			buy.gameObject.SetActive(false);
-			play.gameObject.SetActive(true);
+			buy.gameObject.SetActive(purchasedcar3 == 0);
+			play.gameObject.SetActive(purchasedcar3 == 1);
 			
 		}
 		
 		if(count == 4){
-			PlayerPrefs.SetInt ("car4", 0);
-			purchasedcar1 = PlayerPrefs.GetInt ("car4");
+			purchasedcar4 = PlayerPrefs.GetInt ("car4");
 			
 			
 			scorecount = PlayerPrefs.GetInt ("TotalScore");
 			score.text = scorecount.ToString ();
 			
-			buy.gameObject.SetActive(false);
-			play.gameObject.SetActive(true);
+			buy.gameObject.SetActive(purchasedcar4 == 0);
+			play.gameObject.SetActive(purchasedcar4 == 1);
 			
 		}
 		
