@@ -162,12 +162,14 @@ namespace UnityEngine
 	public static class PlayerPrefs
 	{
 		public static string path = "PlayerPrefs.txt";
+		static Dictionary<string, int> values;
 
+		// Read from the file once, then kept in memory; SetInt writes them back.
 		static Dictionary<string, int> Load()
 		{
-			if (!File.Exists(path))
-				return new Dictionary<string, int>();
-			return File.ReadAllLines(path).Select(line => line.Split('=')).ToDictionary(pair => pair[0], pair => int.Parse(pair[1]));
+			if (values == null)
+				values = File.Exists(path) ? File.ReadAllLines(path).Select(line => line.Split('=')).ToDictionary(pair => pair[0], pair => int.Parse(pair[1])) : new Dictionary<string, int>();
+			return values;
 		}
 
 		public static int GetInt(string key)
@@ -179,8 +181,7 @@ namespace UnityEngine
 
 		public static void SetInt(string key, int value)
 		{
-			Dictionary<string, int> values = Load();
-			values[key] = value;
+			Load()[key] = value;
 			File.WriteAllLines(path, values.Select(pair => pair.Key + "=" + pair.Value));
 		}
 	}
