@@ -32,7 +32,7 @@ public class Program
 		MethodInfo button = script == null ? null : script.GetType().GetMethod(command, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly, null, new System.Type[0], null);
 		if (command == "Escape")
 		{
-			Input.held = KeyCode.Escape;
+			Input.held = Input.down = KeyCode.Escape;
 		}
 		else if (Application.loadedLevelName == "Madlevel" && Enumerable.Range(1, 10).Any(n => command == "L" + n))
 		{
@@ -77,7 +77,7 @@ public class Program
 	public static void Frame()
 	{
 		Call("Update");
-		Input.held = KeyCode.None;
+		Input.held = Input.down = KeyCode.None;
 		string next = Application.levelToLoad;
 		Application.levelToLoad = null;
 		if (next != null)

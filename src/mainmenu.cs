@@ -39,9 +39,8 @@ public class mainmenu : MonoBehaviour {
 
     void Update()
     {
-        // GetKey is true on every frame the key is held, so this re-runs the ad attempt each frame
-        // while Escape is down.
-        if (Input.GetKey(KeyCode.Escape))
+        // GetKeyDown is true only on the frame the key goes down, so a held Escape tries the ad once.
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             Exiitscreen();
         }

@@ -195,12 +195,18 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		// The key the start holds down in this frame.
+		// The key held down in this frame, and the key that went down in this frame.
 		public static KeyCode held;
+		public static KeyCode down;
 
 		public static bool GetKey(KeyCode key)
 		{
 			return key != KeyCode.None && key == held;
+		}
+
+		public static bool GetKeyDown(KeyCode key)
+		{
+			return key != KeyCode.None && key == down;
 		}
 	}
 

@@ -70,6 +70,10 @@ public class GameTests
 		Assert.Contains("Audience Network: interstitial shown", Printed(() => Program.Command("Exiitscreen")));
 		Program.Load("Menu");
 		Assert.Contains("Audience Network: interstitial shown", Printed(() => Program.Command("PlayLevel")));
+		Program.Load("Menu");
+		string held = Printed(() => { Program.Command("Escape"); Input.held = KeyCode.Escape; Program.Frame(); });
+		Assert.Contains("AdMob: interstitial shown", held);
+		Assert.DoesNotContain("Audience Network", held);
 	}
 
 	[Fact]
