@@ -537,7 +537,7 @@ public class gameplay : MonoBehaviour
 	public void ShowAd(string zone = "rewardedVideoZone")
 	{
 		ShowOptions options = new ShowOptions();
-		options.resultCallback = AdCallbackhanler;
+		options.resultCallback = AdCallbackHandler;
 		
 		if(Advertisement.isReady(zone)){
 			Advertisement.Show(zone,options);
@@ -548,7 +548,7 @@ public class gameplay : MonoBehaviour
 		}
 	}
 	
-	private void AdCallbackhanler(ShowResult result){
+	private void AdCallbackHandler(ShowResult result){
 		switch (result) {
 		case ShowResult.Finished:
 
